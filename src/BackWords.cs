@@ -177,7 +177,7 @@ namespace LearningWords
       if (e.KeyCode == Keys.Back)
       {
         // Backspace clears the nearest earlier box that is enabled and not already correct; the
-        // loop stops at index 0, so the first box can be cleared even when disabled.
+        // loop stops at index 0, and a disabled box there is left as it is.
         int i = TextBoxList.IndexOf((TextBox)sender);
         if (i > 0)
         {
@@ -192,7 +192,7 @@ namespace LearningWords
           }
         }
 
-        if (TextBoxList[i].BackColor != Color.YellowGreen)
+        if (TextBoxList[i].Enabled && TextBoxList[i].BackColor != Color.YellowGreen)
         {
           TextBoxList[i].Focus();
           TextBoxList[i].Clear();

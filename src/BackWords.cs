@@ -137,7 +137,7 @@ namespace LearningWords
       Control pb = new PictureBox();
       pb.Width = 40;
       pb.Height = 40;
-      pb.BackgroundImage = Image.FromFile(Application.StartupPath + @"\Graphics\Icons\VoiceOn.gif");
+      pb.BackgroundImage = Image.FromFile(Application.StartupPath + @"/Graphics/Icons/VoiceOn.gif");
       pb.BackgroundImageLayout = ImageLayout.Stretch;
       // The word itself names the sound file that click plays.
       pb.Tag = (object)word;
@@ -168,7 +168,7 @@ namespace LearningWords
 
     private void click(object sender, EventArgs e)
     {
-      SoundPlayer x = new SoundPlayer(Application.StartupPath + @"\Audio\OBJECTS-wav\" + ((PictureBox)sender).Tag + ".wav");
+      SoundPlayer x = new SoundPlayer(Application.StartupPath + @"/Audio/OBJECTS-wav/" + ((PictureBox)sender).Tag + ".wav");
       x.Play();
     }
 

@@ -24,8 +24,8 @@ namespace LearningWords
     /// </summary>
     public static int[] a = Spell1.missingWords.ToArray();
     /// <summary>
-    /// Index into TextBoxList that check_Click focuses after each counted attempt, so the list
-    /// needs at least two boxes when the check runs.
+    /// Index into TextBoxList that check_Click focuses after each counted attempt, when the list
+    /// holds that many boxes.
     /// </summary>
     public static int m = 1;
     /// <summary>
@@ -354,20 +354,9 @@ namespace LearningWords
         bupb--;
         this.nisyonot--;
         this.maxnisayon.Text = this.nisyonot.ToString();
-        TextBoxList[m].Focus();
-      }
-
-      // Once attempts run out, wrong boxes get their correct letter in DarkSeaGreen; these neither
-      // score again nor are cleared.
-      if (this.nisyonot == 0)
-      {
-        for (int i = 0; i < TextBoxList.Count; i++)
+        if (m < TextBoxList.Count)
         {
-          if (TextBoxList[i].BackColor == Color.IndianRed)
-          {
-            TextBoxList[i].Text = this.right[i].ToString();
-            TextBoxList[i].BackColor = Color.DarkSeaGreen;
-          }
+          TextBoxList[m].Focus();
         }
       }
 
@@ -404,6 +393,20 @@ namespace LearningWords
                 Spell1.nikud -= SpellExtraOptions.knas;
               }
             }
+          }
+        }
+      }
+
+      // Once attempts run out, boxes still wrong after this check's scoring get their correct
+      // letter in DarkSeaGreen; these neither score again nor are cleared.
+      if (this.nisyonot == 0)
+      {
+        for (int i = 0; i < TextBoxList.Count; i++)
+        {
+          if (TextBoxList[i].BackColor == Color.IndianRed)
+          {
+            TextBoxList[i].Text = this.right[i].ToString();
+            TextBoxList[i].BackColor = Color.DarkSeaGreen;
           }
         }
       }

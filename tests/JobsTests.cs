@@ -104,9 +104,14 @@ namespace LearningWords.Tests
       Box(7).Text = "o";
       Call(form, "check_Click", null, EventArgs.Empty);
       Assert.Equal((5 + 10, 3 + 2), (Spell1.nikud, Spell1.bb));
+      Box(4).Text = "a";
+      Box(11).Text = "x";
       Call(form, "check_Click", null, EventArgs.Empty);
-      Assert.Equal((Color.DarkSeaGreen, "a"), (Box(4).BackColor, Box(4).Text));
+      Assert.Equal((Color.YellowGreen, Color.DarkSeaGreen, "a"), (Box(4).BackColor, Box(11).BackColor, Box(11).Text));
+      Assert.Equal((15 + 10, 5 + 1), (Spell1.nikud, Spell1.bb));
       Assert.Equal("0", form.Controls["maxnisayon"].Text);
+      Spell1.missingWords.Clear();
+      Call(Open(), "check_Click", null, EventArgs.Empty);
     }
 
     [Fact]

@@ -66,8 +66,7 @@ namespace LearningWords
     public void Refreshx(string word, int y, int h, int gg)
     {
       Point p = new Point(2, y);
-      char[] chars = word.ToCharArray();
-      foreach (char c in chars)
+      foreach (char c in word)
       {
         string alowed = string.Empty;
         if (SpellOptions.option == 1)
@@ -85,7 +84,7 @@ namespace LearningWords
           alowed = "abcdefghijklmnopqrstuvwxyz";
         }
 
-        Control tb = new TextBox()
+        TextBox tb = new TextBox()
         {
           Width = 24,
           BackColor = Color.White,
@@ -95,14 +94,13 @@ namespace LearningWords
         // other than 1 to 4 leaves the set empty, so every box is disabled.
         if (!alowed.Contains(c))
         {
-          string st = c.ToString();
-          ((TextBox)tb).Text = st;
+          tb.Text = c.ToString();
           tb.Enabled = false;
           tb.BackColor = Color.WhiteSmoke;
           tb.ForeColor = Color.Black;
         }
 
-        ((TextBox)tb).KeyDown += this.keydown;
+        tb.KeyDown += this.keydown;
         tb.Tag = gg;
         tb.Font = new Font(tb.Font.FontFamily, 20, tb.Font.Style);
 
@@ -110,20 +108,20 @@ namespace LearningWords
         // alone, and YellowGreen, IndianRed and DarkSeaGreen stay the only state colours.
         tb.BackColor = Color.White;
 
-        TextBoxList.Add((TextBox)tb);
-        ((TextBox)tb).MaxLength = 1;
+        TextBoxList.Add(tb);
+        tb.MaxLength = 1;
         this.right.Add(c);
         this.panel1.Controls.Add(tb);
         tb.Location = p;
         p.X += 2 + tb.Width;
       }
 
-      Control lb = new Label();
+      Label lb = new Label();
       lb.BackColor = Color.Transparent;
       lb.Text = wordsHebrew[h];
       lb.ForeColor = Color.Black;
       lb.Font = new Font(lb.Font.FontFamily, 16, lb.Font.Style);
-      ((Label)lb).AutoSize = true;
+      lb.AutoSize = true;
       lb.Location = p;
       this.panel1.Controls.Add(lb);
       // Speaker icon sits 80 pixels past the translation's left edge, whatever the translation's
@@ -134,14 +132,14 @@ namespace LearningWords
         lb.Visible = false;
       }
 
-      Control pb = new PictureBox();
+      PictureBox pb = new PictureBox();
       pb.Width = 40;
       pb.Height = 40;
       pb.BackgroundImage = Image.FromFile(Application.StartupPath + @"/Graphics/Icons/VoiceOn.gif");
       pb.BackgroundImageLayout = ImageLayout.Stretch;
       // The word itself names the sound file that click plays.
-      pb.Tag = (object)word;
-      ((PictureBox)pb).MouseClick += this.click;
+      pb.Tag = word;
+      pb.MouseClick += this.click;
       this.panel1.Controls.Add(pb);
       pb.Location = p;
     }
@@ -168,8 +166,7 @@ namespace LearningWords
 
     private void click(object sender, EventArgs e)
     {
-      SoundPlayer x = new SoundPlayer(Application.StartupPath + @"/Audio/OBJECTS-wav/" + ((PictureBox)sender).Tag + ".wav");
-      x.Play();
+      new SoundPlayer(Application.StartupPath + @"/Audio/OBJECTS-wav/" + ((PictureBox)sender).Tag + ".wav").Play();
     }
 
     private void keydown(object sender, KeyEventArgs e)
@@ -362,7 +359,6 @@ namespace LearningWords
 
       for (int i = 0; i < TextBoxList.Count; i++)
       {
-        string r = this.right[i].ToString();
         if (TextBoxList[i].Enabled && TextBoxList[i].Text != string.Empty)
         {
           for (int j = 0; j < a.Length; j++)
@@ -376,7 +372,7 @@ namespace LearningWords
           }
 
           // A box scores only the first time it turns YellowGreen, so rechecking never pays twice.
-          if (TextBoxList[i].Text == r && TextBoxList[i].BackColor != Color.YellowGreen && TextBoxList[i].BackColor != Color.DarkSeaGreen)
+          if (TextBoxList[i].Text == this.right[i].ToString() && TextBoxList[i].BackColor != Color.YellowGreen && TextBoxList[i].BackColor != Color.DarkSeaGreen)
           {
             TextBoxList[i].BackColor = Color.YellowGreen;
             Spell1.nikud += SpellExtraOptions.nikud;

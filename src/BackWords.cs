@@ -59,29 +59,29 @@ namespace LearningWords
     }
 
     /// <summary>
-    /// Adds one row at height y for word: a box per character, then the translation at index h,
-    /// then a speaker icon. Each box's Tag holds gg, the word index that check_Click compares
-    /// against a.
+    /// Adds one row at height y for word: a box per character, then the translation at
+    /// translationIndex, then a speaker icon. Each box's Tag holds wordIndex, which check_Click
+    /// compares against a.
     /// </summary>
-    public void Refreshx(string word, int y, int h, int gg)
+    public void AddWordRow(string word, int y, int translationIndex, int wordIndex)
     {
       Point p = new Point(2, y);
       foreach (char c in word)
       {
-        string alowed = string.Empty;
+        string allowed = string.Empty;
         if (SpellOptions.option == 1)
         {
-          alowed = "aeiou";
+          allowed = "aeiou";
         }
 
         if (SpellOptions.option == 2)
         {
-          alowed = "bcdfghjklmnpqrstvwxyz";
+          allowed = "bcdfghjklmnpqrstvwxyz";
         }
 
         if (SpellOptions.option == 3 || SpellOptions.option == 4)
         {
-          alowed = "abcdefghijklmnopqrstuvwxyz";
+          allowed = "abcdefghijklmnopqrstuvwxyz";
         }
 
         TextBox tb = new TextBox()
@@ -92,7 +92,7 @@ namespace LearningWords
 
         // Characters outside the option's letter set are shown pre-filled and disabled; an option
         // other than 1 to 4 leaves the set empty, so every box is disabled.
-        if (!alowed.Contains(c))
+        if (!allowed.Contains(c))
         {
           tb.Text = c.ToString();
           tb.Enabled = false;
@@ -101,7 +101,7 @@ namespace LearningWords
         }
 
         tb.KeyDown += this.keydown;
-        tb.Tag = gg;
+        tb.Tag = wordIndex;
         tb.Font = new Font(tb.Font.FontFamily, 20, tb.Font.Style);
 
         // Reset to white after the disabled branch, so disabled boxes are told apart by Enabled
@@ -118,7 +118,7 @@ namespace LearningWords
 
       Label lb = new Label();
       lb.BackColor = Color.Transparent;
-      lb.Text = wordsHebrew[h];
+      lb.Text = wordsHebrew[translationIndex];
       lb.ForeColor = Color.Black;
       lb.Font = new Font(lb.Font.FontFamily, 16, lb.Font.Style);
       lb.AutoSize = true;
@@ -156,7 +156,7 @@ namespace LearningWords
       {
         int x = Spell1.missingWords.Pop();
         // Rows are 58 pixels apart; y is an instance field, so it is not reset inside this method.
-        this.Refreshx(words[x], this.y, x, x);
+        this.AddWordRow(words[x], this.y, x, x);
         this.y += 58;
       }
 

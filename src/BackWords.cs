@@ -22,17 +22,17 @@ namespace LearningWords
     /// Snapshot of the pending word indexes; BackWords_Load retakes it, and check_Click overwrites
     /// each answered entry with the sentinel 1000.
     /// </summary>
-    public static int[] a = Spell1.missingWords.ToArray();
+    public static int[] pendingWords = Spell1.missingWords.ToArray();
     /// <summary>
     /// Index into TextBoxList that check_Click focuses after each counted attempt, when the list
     /// holds that many boxes.
     /// </summary>
-    public static int m = 1;
+    public static int focusIndex = 1;
     /// <summary>
-    /// Points added to Spell1.bb per correct letter; it starts at attempts plus one and drops by
+    /// Points added to Spell1.bonus per correct letter; it starts at attempts plus one and drops by
     /// one per counted check, so earlier answers score more.
     /// </summary>
-    public static int bupb;
+    public static int letterBonus;
     /// <summary>
     /// Expected character for each box, kept in step with TextBoxList so the same index addresses
     /// both.
@@ -61,7 +61,7 @@ namespace LearningWords
     /// <summary>
     /// Adds one row at height y for word: a box per character, then the translation at
     /// translationIndex, then a speaker icon. Each box's Tag holds wordIndex, which check_Click
-    /// compares against a.
+    /// compares against pendingWords.
     /// </summary>
     public void AddWordRow(string word, int y, int translationIndex, int wordIndex)
     {
@@ -146,13 +146,13 @@ namespace LearningWords
 
     private void BackWords_Load(object sender, EventArgs e)
     {
-      // Taken before the pops below empty the stack, so a still holds every index exit may push
+      // Taken before the pops empty the stack, so pendingWords holds every index exit may push
       // back.
-      a = Spell1.missingWords.ToArray();           
+      pendingWords = Spell1.missingWords.ToArray();
       TextBoxList.Clear();
       this.right.Clear();
-      bupb = SpellExtraOptions.nisyonot + 1;
-      for (int j = 0; j < a.Length; j++)
+      letterBonus = SpellExtraOptions.nisyonot + 1;
+      for (int j = 0; j < pendingWords.Length; j++)
       {
         int x = Spell1.missingWords.Pop();
         // Rows are 58 pixels apart; y is an instance field, so it is not reset inside this method.
@@ -348,12 +348,12 @@ namespace LearningWords
       // Each press while attempts remain spends one and lowers the per-letter bonus.
       if (this.nisyonot > 0)
       {
-        bupb--;
+        letterBonus--;
         this.nisyonot--;
         this.maxnisayon.Text = this.nisyonot.ToString();
-        if (m < TextBoxList.Count)
+        if (focusIndex < TextBoxList.Count)
         {
-          TextBoxList[m].Focus();
+          TextBoxList[focusIndex].Focus();
         }
       }
 
@@ -361,13 +361,13 @@ namespace LearningWords
       {
         if (TextBoxList[i].Enabled && TextBoxList[i].Text != string.Empty)
         {
-          for (int j = 0; j < a.Length; j++)
+          for (int j = 0; j < pendingWords.Length; j++)
           {
             // Marks the word as answered once any of its editable boxes holds text, even a wrong
             // letter.
-            if (TextBoxList[i].Tag.ToString() == a[j].ToString())
+            if (TextBoxList[i].Tag.ToString() == pendingWords[j].ToString())
             {
-              a[j] = 1000;
+              pendingWords[j] = 1000;
             }
           }
 
@@ -376,7 +376,7 @@ namespace LearningWords
           {
             TextBoxList[i].BackColor = Color.YellowGreen;
             Spell1.nikud += SpellExtraOptions.nikud;
-            Spell1.bb += bupb;
+            Spell1.bonus += letterBonus;
           }
           else
           {
@@ -430,11 +430,11 @@ namespace LearningWords
     private void exitBtn_Click(object sender, EventArgs e)
     {
       // Indexes not set to 1000 go back on the stack so those words stay pending.
-      for (int i = 0; i < a.Length; i++)
+      for (int i = 0; i < pendingWords.Length; i++)
       {
-        if (a[i] != 1000)
+        if (pendingWords[i] != 1000)
         {
-          Spell1.missingWords.Push(a[i]);
+          Spell1.missingWords.Push(pendingWords[i]);
         }
       }
 

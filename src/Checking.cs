@@ -59,7 +59,7 @@ namespace LearningWords
 
     private void ShowScore()
     {
-      this.score.Text = "ניקוד: " + Spell1.nikud + "   בונוס: " + Spell1.bb;
+      this.score.Text = "ניקוד: " + Spell1.nikud + "   בונוס: " + Spell1.bonus;
     }
 
     /// <summary>  

@@ -9,6 +9,6 @@ namespace LearningWords
   {
     public static Stack<int> missingWords = new Stack<int>();
     public static int nikud = 0;
-    public static int bb = 0;
+    public static int bonus = 0;
   }
 }

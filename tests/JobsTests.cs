@@ -29,7 +29,7 @@ namespace LearningWords.Tests
       SpellOptions.newHeb.Clear();
       Spell1.missingWords.Clear();
       Spell1.nikud = 0;
-      Spell1.bb = 0;
+      Spell1.bonus = 0;
       this.main.Show();
     }
 
@@ -98,17 +98,17 @@ namespace LearningWords.Tests
       Box(4).Text = "x";
       Call(form, "check_Click", null, EventArgs.Empty);
       Assert.Equal((Color.YellowGreen, Color.IndianRed, string.Empty), (Box(1).BackColor, Box(4).BackColor, Box(4).Text));
-      Assert.Equal((10 - 5, 3), (Spell1.nikud, Spell1.bb));
+      Assert.Equal((10 - 5, 3), (Spell1.nikud, Spell1.bonus));
       SpellExtraOptions.nisyonott = false;
       Box(4).Text = "x";
       Box(7).Text = "o";
       Call(form, "check_Click", null, EventArgs.Empty);
-      Assert.Equal((5 + 10, 3 + 2), (Spell1.nikud, Spell1.bb));
+      Assert.Equal((5 + 10, 3 + 2), (Spell1.nikud, Spell1.bonus));
       Box(4).Text = "a";
       Box(11).Text = "x";
       Call(form, "check_Click", null, EventArgs.Empty);
       Assert.Equal((Color.YellowGreen, Color.DarkSeaGreen, "a"), (Box(4).BackColor, Box(11).BackColor, Box(11).Text));
-      Assert.Equal((15 + 10, 5 + 1), (Spell1.nikud, Spell1.bb));
+      Assert.Equal((15 + 10, 5 + 1), (Spell1.nikud, Spell1.bonus));
       Assert.Equal("0", form.Controls["maxnisayon"].Text);
       Spell1.missingWords.Clear();
       Call(Open(), "check_Click", null, EventArgs.Empty);
